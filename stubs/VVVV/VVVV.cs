@@ -24,7 +24,7 @@ namespace VVVV.PluginInterfaces.V2
 	// The spread the host hands a pin: an index past the last slice wraps to the first.
 	public class Spread<T>(params T[] Slices) : IDiffSpread<T>
 	{
-		public bool IsChanged { get; set; } = true;
+		public bool IsChanged { get; } = true;
 		public int SliceCount { get => Slices.Length; set => Array.Resize(ref Slices, value); }
 		public T this[int Index] { get => Slices[Index % Slices.Length]; set => Slices[Index % Slices.Length] = value; }
 	}
