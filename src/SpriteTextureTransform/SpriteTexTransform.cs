@@ -86,8 +86,8 @@ namespace VVVV.Nodes
             v.x = Frame % Maximum.x;
             v.y = Math.Floor((double)Frame / Maximum.x) % Maximum.y;
 
-            v.x = VMath.Map(v.x, 0, Maximum.x - 1, 0 - (Maximum.x - 1) / 2, (Maximum.x - 1) / 2, TMapMode.Float);
-            v.y = VMath.Map(v.y, 0, Maximum.y - 1, (Maximum.y - 1) / 2, 0 - (Maximum.y - 1) / 2, TMapMode.Float);
+            v.x = Maximum.x == 1 ? 0 : VMath.Map(v.x, 0, Maximum.x - 1, 0 - (Maximum.x - 1) / 2, (Maximum.x - 1) / 2, TMapMode.Float);
+            v.y = Maximum.y == 1 ? 0 : VMath.Map(v.y, 0, Maximum.y - 1, (Maximum.y - 1) / 2, 0 - (Maximum.y - 1) / 2, TMapMode.Float);
 
             return v;
         }

@@ -57,8 +57,7 @@ namespace VVVV.Utils.VMath
 		public static Matrix4x4 Scale(double x, double y, double z) => new() { M = N.Matrix4x4.CreateScale((float)x, (float)y, (float)z) };
 		public static Matrix4x4 Translate(double x, double y, double z) => new() { M = N.Matrix4x4.CreateTranslation((float)x, (float)y, (float)z) };
 
-		// Float leaves the result unclamped; an empty range gives toLow.
 		public static double Map(double Input, double InMin, double InMax, double OutMin, double OutMax, TMapMode Mode) =>
-			InMin == InMax ? OutMin : OutMin + (Input - InMin) * (OutMax - OutMin) / (InMax - InMin);
+			OutMin + (Input - InMin) * (OutMax - OutMin) / (InMax - InMin);
 	}
 }
