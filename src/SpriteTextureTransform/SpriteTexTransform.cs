@@ -47,8 +47,7 @@ namespace VVVV.Nodes
                 for (int i = 0; i < SpreadMax; i++)
                 {
                     int LoopedFrame = LoopFrame(Frame[i], FrameCount[i]);
-                    var T1 = GetTextureTransform(SheetSize[i], SpriteSize[i], LoopedFrame);
-                    FOutput[i] = T1;
+                    FOutput[i] = GetTextureTransform(SheetSize[i], SpriteSize[i], LoopedFrame);
                 }
             }
 		}
