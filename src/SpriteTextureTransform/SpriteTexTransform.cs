@@ -83,7 +83,7 @@ namespace VVVV.Nodes
             Vector2D Maximum = SheetSize / SpriteSize;
 
             v.x = Frame % Maximum.x;
-            v.y = Math.Floor((double)Frame / Maximum.x) % Maximum.y;
+            v.y = Math.Floor(Frame / Maximum.x) % Maximum.y;
 
             v.x = Maximum.x == 1 ? 0 : VMath.Map(v.x, 0, Maximum.x - 1, 0 - (Maximum.x - 1) / 2, (Maximum.x - 1) / 2, TMapMode.Float);
             v.y = Maximum.y == 1 ? 0 : VMath.Map(v.y, 0, Maximum.y - 1, (Maximum.y - 1) / 2, 0 - (Maximum.y - 1) / 2, TMapMode.Float);
